@@ -30,11 +30,12 @@ namespace フィットネス_メッツ_WPF__20190714__
         private void async()
         {
 
-            // The flag is written only when E_START returns true, so it is attempted again on
-            // later starts until then.
+            // The flag and the first start date (yyyyMMdd, read below) are written only when
+            // E_START returns true, so it is attempted again on later starts until then.
             if (!IN_GENERIC.SETTING.containskey("E START実行履歴|WPm;rxln;") && TSUBOSSIE_WPF.WPF_GENERIC.BOOL.E_START())
             {
                 IN_GENERIC.SETTING.add("E START実行履歴|WPm;rxln;", "E START実行履歴|WPm;rxln;");
+                IN_GENERIC.SETTING.add("起動=|NWOPhtpixogti", DateTime.Now.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture));
             }
 
 

@@ -4,11 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 using TSUBOSSIE_NETstandard;
 using TSUBOSSIE_NETstandard.GENERIC;
-using TSUBOSSIE_NETstandard.GENERIC.DATETIME;
 using TSUBOSSIE_NETstandard.FILE_EXTENSION;
 using TSUBOSSIE_NETstandard.FILE_EXTENSION.CSV;
 using System;
-using TSUBOSSIE_NETstandard.DR;
 using System.Diagnostics.Eventing.Reader;
 using TSUBOSSIE_WPF;
 

@@ -37,7 +37,7 @@ namespace フィットネス_メッツ_WPF__20190714__
             lll.Spain = "Por favor, especifique el tiempo para hacer ejercicio（minutos）";
             time_information.Text = lll.str();
 
-            // The slider uses the WPF defaults (0 to 10), so the page starts at 0 minutes.
+            // The slider runs from 0 to 180 minutes, so the page starts at 0 minutes.
             minute = time_input.Value;
             kcal_show();
         }
