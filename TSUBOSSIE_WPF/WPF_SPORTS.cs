@@ -32,7 +32,7 @@ namespace TSUBOSSIE_WPF
                 return CSVTEXT.textTOrows(File.ReadAllText(path)).Skip(1).ToList();
             }
 
-            private static int code(List<string> row)
+            private static int rowTOcode(List<string> row)
             {
                 return GENERIC.INTEGER.strTOint(row[0], int.MinValue);
             }
@@ -62,7 +62,7 @@ namespace TSUBOSSIE_WPF
                 Dictionary<string, int> codes = new Dictionary<string, int>();
                 foreach (List<string> row in rows(node))
                 {
-                    codes[row[2] + separator + row[3]] = code(row);
+                    codes[row[2] + separator + row[3]] = rowTOcode(row);
                 }
                 return codes;
             }
@@ -72,7 +72,7 @@ namespace TSUBOSSIE_WPF
             /// </summary>
             public static string codeTOkind(string node, int code, bool isbig)
             {
-                List<string> row = rows(node).First(r => METS.code(r) == code);
+                List<string> row = rows(node).First(r => rowTOcode(r) == code);
                 return isbig ? row[2] : row[3];
             }
 
@@ -81,7 +81,7 @@ namespace TSUBOSSIE_WPF
             /// </summary>
             public static double codeTOmets(string node, int code, double err = double.NaN)
             {
-                List<string> row = rows(node).FirstOrDefault(r => METS.code(r) == code);
+                List<string> row = rows(node).FirstOrDefault(r => rowTOcode(r) == code);
                 return row == null ? err : GENERIC.DOUBLE.strTOdbl(row[1], err);
             }
         }
