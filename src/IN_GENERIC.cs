@@ -310,18 +310,26 @@ namespace フィットネス_メッツ_WPF__20190714__
             /// </summary>
             public static string item(string key, string err)
             {
+                RegistryKey rk = null;
                 try
                 {
-                    RegistryKey rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(KEYTEXT, false);
+                    rk = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(KEYTEXT, false);
                     string reg_key = keyTOkey(key);
                     string reg_value = (string)rk.GetValue(reg_key);
                     reg_value = ataiANDango(false, key, reg_value);
-                    rk.Close();
                     return reg_value;
                 }
                 catch
                 {
                     return err;
+                }
+                finally
+                {
+                    // Closed here, so also when the value is missing or decryption throws.
+                    if (rk != null)
+                    {
+                        rk.Close();
+                    }
                 }
             }
 

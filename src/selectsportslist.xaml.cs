@@ -94,7 +94,9 @@ namespace フィットネス_メッツ_WPF__20190714__
                 catch (Exception ex)
                 {
                     MessageBox.Show("selectsportsList.xamlを開始中に、（大分類）" + ex.Message, "", MessageBoxButton.OK, MessageBoxImage.Error);
-                    NavigationService.GoBack();
+                    // NavigationService is still null in the constructor, so go back once the
+                    // page is loaded.
+                    Loaded += (sender, args) => NavigationService.GoBack();
                     return;
                 }
             }
@@ -153,14 +155,13 @@ namespace フィットネス_メッツ_WPF__20190714__
         }
 
         /// <summary>
-        /// Rebuilds the items from smlcategory_code and tries to keep the previous selection.
-        /// Clearing the items resets SelectedIndex to -1, which raises
-        /// smlcategory_SelectionChanged.
+        /// Rebuilds the items from smlcategory_code. Clearing the items resets SelectedIndex to
+        /// -1, which raises smlcategory_SelectionChanged. No item is selected again, as selecting
+        /// one asks whether to add it.
         /// </summary>
         private void smlcategory_show()
         {
             string currentnode = IN_GENERIC.CENTRAL(false);
-            int index = smlcategory.SelectedIndex;
 
             smlcategory.Items.Clear();
             for (int i = 0; i <= smlcategory_code.Count - 1; i++)
@@ -176,18 +177,14 @@ namespace フィットネス_メッツ_WPF__20190714__
                 catch { }
                 smlcategory.Items.Add(str);
             }
-
-            // The old index can be -1, which always passes this check. Restoring a real index
-            // raises SelectionChanged again, and that asks again whether to add that item.
-            if (index <= smlcategory.Items.Count - 1)
-            {
-                smlcategory.SelectedIndex = index;
-            }
         }
+        /// <summary>
+        /// Rebuilds the items from selectedsports_code. No item is selected again, as selecting
+        /// one asks whether to delete it.
+        /// </summary>
         private void selectedsports_show()
         {
             string currentnode = IN_GENERIC.CENTRAL(false);
-            int index = selectedsports.SelectedIndex;
 
             selectedsports.Items.Clear();
             for (int i = 0; i <= selectedsports_code.Count - 1; i++)
@@ -200,14 +197,6 @@ namespace フィットネス_メッツ_WPF__20190714__
                 }
                 catch { }
                 selectedsports.Items.Add(str);
-            }
-            
-            // After a removal, the restored index points at the next item, which raises the delete
-            // prompt for it. If the last item was removed, the index equals Count and is not
-            // restored.
-            if (index <= selectedsports.Items.Count - 1)
-            {
-                selectedsports.SelectedIndex = index;
             }
         }
 
