@@ -24,10 +24,10 @@ namespace フィットネス_メッツ_WPF__20190714__
         {
             InitializeComponent();
 
-            async();
+            page_setup();
         }
 
-        private void async()
+        private void page_setup()
         {
 
             // The flag and the first start date (yyyyMMdd, read below) are written only when

@@ -28,10 +28,10 @@ namespace フィットネス_メッツ_WPF__20190714__
         public addkcal()
         {
             InitializeComponent();
-            async();
+            page_setup();
         }
 
-        private void async()
+        private void page_setup()
         {
             languagestring ls = new languagestring();
             ls.Japanese = "運動によって消費したいカロリーの量をkcal単位で入力してください";

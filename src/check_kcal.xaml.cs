@@ -27,10 +27,10 @@ namespace フィットネス_メッツ_WPF__20190714__
         {
             InitializeComponent();
 
-            async();
+            page_setup();
         }
 
-        private async void async()
+        private async void page_setup()
         {
 
             string central = IN_GENERIC.CENTRAL(false);

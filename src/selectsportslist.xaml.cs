@@ -31,14 +31,14 @@ namespace フィットネス_メッツ_WPF__20190714__
         public selectsportsList()
         {
             InitializeComponent();
-            async();
+            page_setup();
         }
 
         /// <summary>
         /// Runs synchronously from the constructor. Each inner block shows its own error message
         /// and leaves the page before the next block runs.
         /// </summary>
-        private void async()
+        private void page_setup()
         {
             try
             {

@@ -24,10 +24,10 @@ namespace フィットネス_メッツ_WPF__20190714__
         public sportsmenu()
         {
             InitializeComponent();
-            async(); 
+            page_setup();
         }
 
-        private void async()
+        private void page_setup()
         {
             languagestring lll = new languagestring();
             lll.Japanese = "運動する時間（分）を指定してください";
