@@ -72,31 +72,31 @@ namespace フィットネス_メッツ_WPF__20190714__
             // A blank first entry means picking any real item counts as a selection change.
             this.menu_select.Items.Add("");
 
-            TSUBOSSIE_NETstandard.languagestring hensuu = new languagestring();
-            hensuu.Japanese = "運動メニュー作成";
-            hensuu.ChineseSimplified = "创建练习菜单";
-            hensuu.ChineseTraditional = "創建練習菜單";
-            hensuu.English = "Create exercise menu";
-            hensuu.Spain = "Crear menú de ejercicios";
-            this.ADD_SPORTSMENU = hensuu.str();
+            TSUBOSSIE_NETstandard.languagestring menuname = new languagestring();
+            menuname.Japanese = "運動メニュー作成";
+            menuname.ChineseSimplified = "创建练习菜单";
+            menuname.ChineseTraditional = "創建練習菜單";
+            menuname.English = "Create exercise menu";
+            menuname.Spain = "Crear menú de ejercicios";
+            this.ADD_SPORTSMENU = menuname.str();
             this.menu_select.Items.Add(this.ADD_SPORTSMENU);
 
-            hensuu = new languagestring();
-            hensuu.Japanese = "消費カロリーを確認（チェック）する";
-            hensuu.English = "Check calories burned";
-            hensuu.ChineseSimplified = "检查卡路里消耗量";
-            hensuu.ChineseTraditional = "檢查卡路里消耗量";
-            hensuu.Spain = "Comprueba el consumo de calorías.";
-            this.CHECK_KCAL = hensuu.str();
+            menuname = new languagestring();
+            menuname.Japanese = "消費カロリーを確認（チェック）する";
+            menuname.English = "Check calories burned";
+            menuname.ChineseSimplified = "检查卡路里消耗量";
+            menuname.ChineseTraditional = "檢查卡路里消耗量";
+            menuname.Spain = "Comprueba el consumo de calorías.";
+            this.CHECK_KCAL = menuname.str();
             this.menu_select.Items.Add(this.CHECK_KCAL);
 
-            hensuu = new languagestring();
-            hensuu.Japanese = "特殊操作";
-            hensuu.ChineseSimplified = "特别行动";
-            hensuu.ChineseTraditional = "特別行動";
-            hensuu.English = "Special operation";
-            hensuu.Spain = "Operación especial";
-            this.EXTRA = hensuu.str();
+            menuname = new languagestring();
+            menuname.Japanese = "特殊操作";
+            menuname.ChineseSimplified = "特别行动";
+            menuname.ChineseTraditional = "特別行動";
+            menuname.English = "Special operation";
+            menuname.Spain = "Operación especial";
+            this.EXTRA = menuname.str();
             this.menu_select.Items.Add(this.EXTRA);
 
         }

@@ -127,8 +127,8 @@ namespace フィットネス_メッツ_WPF__20190714__
                     this.answer.Text = "？？？";
                     return;
                 }
-                double kcal = METS.codeTOmets(central, code, double.NaN);
-                minmaxdbl minmaxkcal = SPORTS.METSCALC.metsTOkcal(kcal, times_hour, weight_kg);
+                double mets = METS.codeTOmets(central, code, double.NaN);
+                minmaxdbl minmaxkcal = SPORTS.METSCALC.metsTOkcal(mets, times_hour, weight_kg);
 
                 List<string> answer = new List<string>();
 

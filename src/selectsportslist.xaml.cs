@@ -260,17 +260,17 @@ namespace フィットネス_メッツ_WPF__20190714__
 
                 barobj.Value = barobj.Maximum / 8 * 7;
 
-                languagestring lll = new languagestring();
-                lll.Japanese = "上記のスポーツを追加しますか？";
-                lll.ChineseSimplified = "你想加上上面的练习吗？";
-                lll.ChineseTraditional = "你想加上上面的運動嗎？";
-                lll.English = "Would you like to add the above dish?";
-                lll.Spain = "¿Te gustaría añadir los deportes anteriores?";
+                languagestring question = new languagestring();
+                question.Japanese = "上記のスポーツを追加しますか？";
+                question.ChineseSimplified = "你想加上上面的练习吗？";
+                question.ChineseTraditional = "你想加上上面的運動嗎？";
+                question.English = "Would you like to add the above dish?";
+                question.Spain = "¿Te gustaría añadir los deportes anteriores?";
 
                 // If the user answers No, the selection stays in place. Clicking the same item
                 // again raises no SelectionChanged, so it cannot be added until another item is
                 // picked first.
-                if (MessageBox.Show(WPF_SPORTS.METS.codeTOkind(currentnode, code, true) + "\r\n" + WPF_SPORTS.METS.codeTOkind(currentnode, code, false) + "\r\n" + lll.str(), "", MessageBoxButton.YesNo) == MessageBoxResult.No) { return; }
+                if (MessageBox.Show(WPF_SPORTS.METS.codeTOkind(currentnode, code, true) + "\r\n" + WPF_SPORTS.METS.codeTOkind(currentnode, code, false) + "\r\n" + question.str(), "", MessageBoxButton.YesNo) == MessageBoxResult.No) { return; }
 
                 barobj.Value = barobj.Maximum / 8 * 8;
 
@@ -313,14 +313,14 @@ namespace フィットネス_メッツ_WPF__20190714__
 
                 barobj.Value = barobj.Maximum / 7 * 6;
 
-                languagestring lll = new languagestring();
-                lll.Japanese = "上記のスポーツを削除しますか？";
-                lll.ChineseSimplified = "你想删除以上的运动吗？";
-                lll.ChineseTraditional = "你想刪除以上的運動嗎？";
-                lll.English = "Would you like to delete the above sports?";
-                lll.Spain = "¿Te gustaría eliminar los deportes anteriores?";
+                languagestring question = new languagestring();
+                question.Japanese = "上記のスポーツを削除しますか？";
+                question.ChineseSimplified = "你想删除以上的运动吗？";
+                question.ChineseTraditional = "你想刪除以上的運動嗎？";
+                question.English = "Would you like to delete the above sports?";
+                question.Spain = "¿Te gustaría eliminar los deportes anteriores?";
 
-                if (MessageBox.Show(WPF_SPORTS.METS.codeTOkind(currentnode, code, true) + "\r\n" + WPF_SPORTS.METS.codeTOkind(currentnode, code, false) + "\r\n" + lll.str(), "", MessageBoxButton.YesNo) == MessageBoxResult.No) { return; }
+                if (MessageBox.Show(WPF_SPORTS.METS.codeTOkind(currentnode, code, true) + "\r\n" + WPF_SPORTS.METS.codeTOkind(currentnode, code, false) + "\r\n" + question.str(), "", MessageBoxButton.YesNo) == MessageBoxResult.No) { return; }
 
                 barobj.Value = barobj.Maximum / 7 * 7;
                 // The code must be removed here, before selectedsports_show clears the items and

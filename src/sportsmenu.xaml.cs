@@ -29,13 +29,13 @@ namespace フィットネス_メッツ_WPF__20190714__
 
         private void page_setup()
         {
-            languagestring lll = new languagestring();
-            lll.Japanese = "運動する時間（分）を指定してください";
-            lll.English = "Please specify the time(minute) to exercise";
-            lll.ChineseSimplified = "请输入锻炼时间（分鐘）";
-            lll.ChineseTraditional = "請輸入鍛煉時間（分钟）";
-            lll.Spain = "Por favor, especifique el tiempo para hacer ejercicio（minutos）";
-            time_information.Text = lll.str();
+            languagestring information = new languagestring();
+            information.Japanese = "運動する時間（分）を指定してください";
+            information.English = "Please specify the time(minute) to exercise";
+            information.ChineseSimplified = "请输入锻炼时间（分鐘）";
+            information.ChineseTraditional = "請輸入鍛煉時間（分钟）";
+            information.Spain = "Por favor, especifique el tiempo para hacer ejercicio（minutos）";
+            time_information.Text = information.str();
 
             // The slider runs from 0 to 180 minutes, so the page starts at 0 minutes.
             minute = time_input.Value;
@@ -68,8 +68,8 @@ namespace フィットネス_メッツ_WPF__20190714__
 
                     // Each exercise gets minute / 60 / Count hours. For example, 60 minutes with 3
                     // exercises gives 1/3 hour, or 20 minutes, each.
-                    double exerexec = METSCALC.metsTOex(mets,minute / 60 / codes.Count);
-                    temp.Add("(" + Math.Round(exerexec,1) + "ex)");
+                    double exercise_ex = METSCALC.metsTOex(mets,minute / 60 / codes.Count);
+                    temp.Add("(" + Math.Round(exercise_ex,1) + "ex)");
 
                     temp.Add(METSCALC.metsTOkcal(mets, minute / 60 / codes.Count, weight).minmax(1, "kcal") + "/" + Math.Round(minute / codes.Count, 0) + "minutes(分)");
 
