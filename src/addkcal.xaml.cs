@@ -65,10 +65,10 @@ namespace フィットネス_メッツ_WPF__20190714__
         {
             try
             {
-                targetkcalmin = DOUBLE.strTOdbl(targetkcal_min.Text.ToString());
-                targetkcalmax = DOUBLE.strTOdbl(targetkcal_max.Text.ToString());
+                targetkcalmin = DOUBLE.strTOdbl(targetkcal_min.Text);
+                targetkcalmax = DOUBLE.strTOdbl(targetkcal_max.Text);
                 // Only weight_min is read; weight_max is never used.
-                weight = DOUBLE.strTOdbl(weight_min.Text.ToString());
+                weight = DOUBLE.strTOdbl(weight_min.Text);
 
 
                 // The statics already hold the new values, including any NaN, when this check

@@ -118,7 +118,7 @@ namespace フィットネス_メッツ_WPF__20190714__
                 // 1.5.
                 double times_hour = this.minute.Value / 60;
                 // Weight text that cannot be parsed becomes NaN rather than throwing.
-                double weight_kg = GENERIC.DOUBLE.strTOdbl(this.weight_kg.Text.ToString(), double.NaN);
+                double weight_kg = GENERIC.DOUBLE.strTOdbl(this.weight_kg.Text, double.NaN);
                 // The lookup key is "big;sml"; a pair not in the dictionary throws and ends in the
                 // catch below.
                 int code = METS.BIGSMLtoCODE(central, ";")[selected_big + ";" + selected_sml];

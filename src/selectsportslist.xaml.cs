@@ -130,7 +130,7 @@ namespace フィットネス_メッツ_WPF__20190714__
                 {
                     // This uses integer division: (i + 1) / Count is 0 until the last item, where
                     // it becomes 1. For Count 5, i = 0 to 3 give 3/7, and only i = 4 gives 4/7.
-                    barobj.Value = barobj.Maximum / 7 * (3 + (i + 1) / (smlkeys.Count - 1 + 1));
+                    barobj.Value = barobj.Maximum / 7 * (3 + (i + 1) / smlkeys.Count);
                     minmaxstr mmstr = new minmaxstr();
                     mmstr.max = selectedbig;
                     mmstr.min = smlkeys[i];
@@ -302,8 +302,8 @@ namespace フィットネス_メッツ_WPF__20190714__
                 int code = selectedsports_code[selectedsports.SelectedIndex];
 
                 barobj.Value = barobj.Maximum / 7 * 3;
-                temp.Add(WPF_SPORTS.METS.codeTOkind(currentnode, code, true).ToString());
-                temp.Add(WPF_SPORTS.METS.codeTOkind(currentnode, code, false).ToString());
+                temp.Add(WPF_SPORTS.METS.codeTOkind(currentnode, code, true));
+                temp.Add(WPF_SPORTS.METS.codeTOkind(currentnode, code, false));
 
                 barobj.Value = barobj.Maximum / 7 * 4;
                 temp.Add(WPF_SPORTS.METS.codeTOmets(currentnode, code).ToString() + "Mets");
